@@ -1,6 +1,7 @@
 using System;
 using Newtonsoft.Json;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Newtonsoft.Json.Converters;
 using Resto.Front.Api.RoundingUAPlugin.Interfaces;
 
@@ -21,6 +22,12 @@ namespace Resto.Front.Api.RoundingUAPlugin.Helper
                 new StringEnumConverter(),
             },
         };
+
+        public void Error(string message, object data = null, [CallerMemberName] string functionName = "",
+            [CallerLineNumber] long lineNumber = 0, [CallerFilePath] string filename = "")
+        {
+            LogMessage(BaseMessage(functionName, lineNumber, filename), message + Serialize(data), PluginContext.Log.Error);
+        }
 
         private static string Serialize(object data)
         {

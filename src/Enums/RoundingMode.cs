@@ -1,0 +1,10 @@
+namespace Resto.Front.Api.RoundingUAPlugin.Enums
+{
+    internal enum RoundingMode
+    {
+        /// <summary>
+        /// A midpoint is rounded away from zero.
+        /// </summary>
+        Mathematical
+    }
+}
