@@ -33,7 +33,7 @@ namespace Resto.Front.Api
         public List<string> Messages { get; } = new List<string>();
         public List<string> Popups { get; } = new List<string>();
         public List<string> LogLines { get; } = new List<string>();
-        public bool ShutdownRequested { get; set; }
+        public bool ShutdownRequested { get; internal set; }
         public bool HasPaymentScreenSubscribers => _paymentScreenUpdated.HasObservers;
 
         public IObservable<(IPaymentScreenUpdatedContext, IViewManager)> PaymentScreenUpdated => _paymentScreenUpdated;
