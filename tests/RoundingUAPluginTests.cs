@@ -118,7 +118,7 @@ namespace Resto.Front.Api.RoundingUAPlugin.Tests
             _host.UpdatePaymentScreen(new Order(10m, Cash(12.30m)));
             _host.UpdatePaymentScreen(new Order(10m, Cash(12.35m), Other(2, 5m)));
             _host.UpdatePaymentScreen(new Order(10m, Cash(12.35m), Cash(1.01m)));
-            Settings.Default["RoundingPrecision"] = "ToHalf";
+            Settings.Default["RoundingPrecision"] = "toHalf";
             _host.UpdatePaymentScreen(new Order(10m, Cash(12.50m)));
             _host.UpdatePaymentScreen(new Order(10m, Cash(12.30m)));
 
@@ -157,7 +157,7 @@ namespace Resto.Front.Api.RoundingUAPlugin.Tests
         [Fact]
         public void ChequeRefusalUnderToHalfAsksForHalves()
         {
-            Start("ToHalf");
+            Start("tohalf");
             Assert.Null(_host.PrintCheque(new Order(12.5m, Cash(12.50m))));
             Assert.Equal(Strings.PleaseAdjustTheCashPayment50, _host.PrintCheque(new Order(12.3m, Cash(12.30m))));
         }

@@ -29,7 +29,7 @@ namespace Resto.Front.Api.RoundingUAPlugin.ChequeTaskProcessors
 
             _pluginLog.Error("Cheque refused: a cash payment is not exact.", chequeTask.Payments);
 
-            Enum.TryParse(Properties.Settings.Default.RoundingPrecision, out RoundingPrecision enumName);
+            Enum.TryParse(Properties.Settings.Default.RoundingPrecision, true, out RoundingPrecision enumName);
             throw new InvalidOperationException(enumName == RoundingPrecision.ToHalf
                 ? Resource.Resource.PleaseAdjustTheCashPayment50
                 : Resource.Resource.PleaseAdjustTheCashPayment);

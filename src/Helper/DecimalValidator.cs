@@ -9,8 +9,8 @@ namespace Resto.Front.Api.RoundingUAPlugin.Helper
         public bool HasInexactFraction(decimal value)
         {
             var fraction = value % 1.0m;
-            // This parse is case-sensitive. On failure, enumName is the enum's default value.
-            Enum.TryParse(Properties.Settings.Default.RoundingPrecision, out RoundingPrecision enumName);
+            // This parse ignores case, as startup validation does. On failure, enumName is the enum's default value.
+            Enum.TryParse(Properties.Settings.Default.RoundingPrecision, true, out RoundingPrecision enumName);
             if (enumName == RoundingPrecision.ToHalf)
             {
                 if (fraction == 0m)

@@ -49,7 +49,7 @@ namespace Resto.Front.Api.RoundingUAPlugin.Helper
             }
 
             // ToHalf gets the .50 message. Any other or unparsed value gets the general message.
-            System.Enum.TryParse(Properties.Settings.Default.RoundingPrecision, out Enums.RoundingPrecision enumName);
+            System.Enum.TryParse(Properties.Settings.Default.RoundingPrecision, true, out Enums.RoundingPrecision enumName);
             if (enumName != RoundingPrecision.ToHalf)
             {
                 return Resource.Resource.PleaseAdjustTheCashPayment;
