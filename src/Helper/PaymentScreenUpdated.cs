@@ -42,7 +42,7 @@ namespace Resto.Front.Api.RoundingUAPlugin.Helper
         {
             // Any payment of this kind selects the bank-card message, whatever the precision
             // setting.
-            var bankCardPaymentsCount = context.Payments.Where(x => x.Type.Kind == (PaymentTypeKind)2).Count();
+            var bankCardPaymentsCount = context.Payments.Where(x => x.Type.Kind == PaymentTypeKind.Card).Count();
             if (bankCardPaymentsCount > 0)
             {
                 return Resource.Resource.PleaseCompleteThisOrderUsingTheBankCard;
