@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Resto.Front.Api.Data.Payments;
 using Resto.Front.Api.OperationContexts;
@@ -49,7 +50,7 @@ namespace Resto.Front.Api.RoundingUAPlugin.Helper
             }
 
             // ToHalf gets the .50 message. Any other or unparsed value gets the general message.
-            System.Enum.TryParse(Properties.Settings.Default.RoundingPrecision, true, out Enums.RoundingPrecision enumName);
+            Enum.TryParse(Properties.Settings.Default.RoundingPrecision, true, out RoundingPrecision enumName);
             if (enumName != RoundingPrecision.ToHalf)
             {
                 return Resource.Resource.PleaseAdjustTheCashPayment;
