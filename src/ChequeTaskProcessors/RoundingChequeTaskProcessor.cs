@@ -29,8 +29,8 @@ namespace Resto.Front.Api.RoundingUAPlugin.ChequeTaskProcessors
 
             _pluginLog.Error("Cheque refused: a cash payment is not exact.", chequeTask.Payments);
 
-            Enum.TryParse(Properties.Settings.Default.RoundingPrecision, true, out RoundingPrecision enumName);
-            throw new InvalidOperationException(enumName == RoundingPrecision.ToHalf
+            Enum.TryParse(Properties.Settings.Default.RoundingPrecision, true, out RoundingPrecision roundingPrecision);
+            throw new InvalidOperationException(roundingPrecision == RoundingPrecision.ToHalf
                 ? Resource.Resource.PleaseAdjustTheCashPayment50
                 : Resource.Resource.PleaseAdjustTheCashPayment);
         }

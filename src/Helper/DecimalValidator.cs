@@ -9,9 +9,9 @@ namespace Resto.Front.Api.RoundingUAPlugin.Helper
         public bool HasInexactFraction(decimal value)
         {
             var fraction = value % 1.0m;
-            // This parse ignores case, as startup validation does. On failure, enumName is the enum's default value.
-            Enum.TryParse(Properties.Settings.Default.RoundingPrecision, true, out RoundingPrecision enumName);
-            if (enumName == RoundingPrecision.ToHalf)
+            // This parse ignores case, as startup validation does. On failure, roundingPrecision is the enum's default value.
+            Enum.TryParse(Properties.Settings.Default.RoundingPrecision, true, out RoundingPrecision roundingPrecision);
+            if (roundingPrecision == RoundingPrecision.ToHalf)
             {
                 if (fraction == 0m)
                 {

@@ -50,8 +50,8 @@ namespace Resto.Front.Api.RoundingUAPlugin.Helper
             }
 
             // ToHalf gets the .50 message. Any other or unparsed value gets the general message.
-            Enum.TryParse(Properties.Settings.Default.RoundingPrecision, true, out RoundingPrecision enumName);
-            if (enumName != RoundingPrecision.ToHalf)
+            Enum.TryParse(Properties.Settings.Default.RoundingPrecision, true, out RoundingPrecision roundingPrecision);
+            if (roundingPrecision != RoundingPrecision.ToHalf)
             {
                 return Resource.Resource.PleaseAdjustTheCashPayment;
             }
