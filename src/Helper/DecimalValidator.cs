@@ -19,7 +19,7 @@ namespace Resto.Front.Api.RoundingUAPlugin.Helper
                 }
 
                 // In half mode only .00 and .50 are exact: 12.50 passes, 12.30 fails.
-                if (fraction + 0.50m == 1m || fraction - 0.50m == 0m)
+                if (fraction == 0.50m)
                 {
                     return false;
                 }
