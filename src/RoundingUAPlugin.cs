@@ -100,7 +100,7 @@ namespace Resto.Front.Api.RoundingUAPlugin
         /// </summary>
         private decimal RegisterCustomRoundingHandler(IOrder order)
         {
-            var rounding = new RoundingResult {Result = 0, Rounded = 0};
+            var rounding = new RoundingResult {Difference = 0, Rounded = 0};
 
             if (Properties.Settings.Default.DebugMode)
                 PluginContext.Log.Info($"RegisterCustomRoundingHandler :: CashOnly = {Properties.Settings.Default.CashOnly}.");
@@ -124,7 +124,7 @@ namespace Resto.Front.Api.RoundingUAPlugin
                     rounding = _pluginRoundingHelper.Rounding(order.ResultSum - sumWithoutCash);
                     
                     if (Properties.Settings.Default.DebugMode)
-                        PluginContext.Log.Info($"RegisterCustomRoundingHandler (Cash only) :: Order No. {order.Number} ({order.Id}) ResultSum: {order.ResultSum} / ResultSum after rounding: {rounding.Rounded} / Difference : {rounding.Result} .");
+                        PluginContext.Log.Info($"RegisterCustomRoundingHandler (Cash only) :: Order No. {order.Number} ({order.Id}) ResultSum: {order.ResultSum} / ResultSum after rounding: {rounding.Rounded} / Difference : {rounding.Difference} .");
                 }
                 else
                 {
@@ -137,10 +137,10 @@ namespace Resto.Front.Api.RoundingUAPlugin
                 // Without cash-only mode, the whole total is rounded whatever the payment types.
                 rounding = _pluginRoundingHelper.Rounding(order.ResultSum);
                 if (Properties.Settings.Default.DebugMode)
-                    PluginContext.Log.Info($"RegisterCustomRoundingHandler (All payments) :: Order No. {order.Number} ({order.Id}) ResultSum: {order.ResultSum} / ResultSum after rounding: {rounding.Rounded} / Difference : {rounding.Result} .");
+                    PluginContext.Log.Info($"RegisterCustomRoundingHandler (All payments) :: Order No. {order.Number} ({order.Id}) ResultSum: {order.ResultSum} / ResultSum after rounding: {rounding.Rounded} / Difference : {rounding.Difference} .");
             }
 
-            return rounding.Result;
+            return rounding.Difference;
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace Resto.Front.Api.RoundingUAPlugin.Helper
                 ? Math.Round(sum * 2m, 0, MidpointRounding.AwayFromZero) / 2m
                 : Math.Round(sum, 1, MidpointRounding.AwayFromZero);
 
-            return new RoundingResult {Result = rounded - sum, Rounded = rounded};
+            return new RoundingResult {Difference = rounded - sum, Rounded = rounded};
         }
     }
 }

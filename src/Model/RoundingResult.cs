@@ -1,11 +1,11 @@
 namespace Resto.Front.Api.RoundingUAPlugin.Model
 {
     /// <summary>
-    /// Result holds the difference returned to the host. Rounded holds the rounded sum.
+    /// Difference is returned to the host, which adds it to the sum. Rounded holds the rounded sum.
     /// </summary>
     internal struct RoundingResult
     {
-        internal decimal Result { get; set; }
+        internal decimal Difference { get; set; }
         internal decimal Rounded { get; set; }
     }
 }
